@@ -1,0 +1,13 @@
+namespace IOLibs
+{
+    /// <summary>
+    /// Border line weight, where None removes the line.
+    /// </summary>
+    public enum BorderSize
+    {
+        None,
+        Thin,
+        Medium,
+        Thick
+    }
+}
