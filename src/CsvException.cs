@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 
 namespace IOLibs
 {
@@ -41,8 +42,6 @@ namespace IOLibs
 		/// <exception cref="CsvException"></exception>
 		public static void Throw( string message, Exception e = null )
 		{
-			// New is called from here, so the stack frame New records is this method and not its
-			// caller.
 			throw( New( message, e ) );
 		}
 
@@ -54,10 +53,11 @@ namespace IOLibs
 		/// <exception cref="CsvException"></exception>
 		public static CsvException New( string message, Exception e = null )
 		{
-			// Frame 0 is New itself and frame 1 is the method that called New. Its type and name
-			// are put in front of the message with no separator. That is why the messages passed
-			// in start with "(" or "( x )".
-			StackFrame frame = new StackTrace().GetFrame( 1 );
+			// The frames of this class, New and Throw, are passed over, so the frame taken is the
+			// method that made or threw the exception. Its type and name are put in front of the
+			// message with no separator. That is why the messages passed in start with "(" or
+			// "( x )".
+			StackFrame frame = new StackTrace().GetFrames().First( f => f.GetMethod()?.DeclaringType != typeof( CsvException ) );
 			var methodBase = frame.GetMethod();
 			return ( new CsvException( methodBase.ReflectedType.Name + "::" + methodBase.Name + message, e ) );
 		}

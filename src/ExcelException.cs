@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 
 namespace IOLibs
@@ -42,8 +43,6 @@ namespace IOLibs
 		/// <exception cref="ExcelException"></exception>
 		public static void Throw( string message, Exception e = null )
 		{
-			// New is called from here, so the stack frame New records is this method and not its
-			// caller.
 			throw( New( message, e ) );
 		}
 
@@ -55,9 +54,10 @@ namespace IOLibs
 		/// <exception cref="ExcelException"></exception>
 		public static ExcelException New( string message, Exception e = null )
 		{
-			// Frame 0 is New and frame 1 is its caller. "Type::Method" is put in front of the
+			// The frames of this class, New and Throw, are passed over, so the frame taken is the
+			// method that made or threw the exception. "Type::Method" is put in front of the
 			// message with no separator, so the messages passed in start with "(".
-			StackFrame frame = new StackTrace().GetFrame( 1 );
+			StackFrame frame = new StackTrace().GetFrames().First( f => f.GetMethod()?.DeclaringType != typeof( ExcelException ) );
 			var methodBase = frame.GetMethod();
 			return ( new ExcelException( methodBase.ReflectedType.Name + "::" + methodBase.Name + message, e ) );
 		}
