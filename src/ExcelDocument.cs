@@ -400,9 +400,8 @@ namespace IOLibs
 		/// </summary>
 		public void ClearCell( string cells )
 		{
-			// Rows and columns are accepted and expanded cell by cell. A row makes _maxColumn
-			// calls and a column makes _maxRow calls, about a million per column with the default
-			// limits.
+			// Rows and columns are accepted and expanded cell by cell, up to and including
+			// _maxColumn and _maxRow: about a million calls per column with the default limits.
 			IEnumerable<Coordinate> cellEnumeration = CoordinateParser.ParseCoordinates( cells, AllowCells.yes, AllowRows.yes, AllowColumns.yes );
 			foreach( Coordinate c in cellEnumeration )
 			{
@@ -412,13 +411,13 @@ namespace IOLibs
 						_theWrapper.ClearCell( (CellCoordinate_ZeroBased) c );
 						break;
 					case Coordinate.CoordType.Row:
-						for( uint column = 0; column < _maxColumn; column++ )
+						for( uint column = 0; column <= _maxColumn; column++ )
 						{
 							_theWrapper.ClearCell( new CellCoordinate_ZeroBased( ( (RowCoordinate_ZeroBased) c ).Row, column ) );
 						}
 						break;
 					case Coordinate.CoordType.Column:
-						for( uint row =0; row < _maxRow; row++ )
+						for( uint row =0; row <= _maxRow; row++ )
 						{
 							_theWrapper.ClearCell( new CellCoordinate_ZeroBased( row, ( (ColumnCoordinate_ZeroBased) c ).Column ) );
 						}

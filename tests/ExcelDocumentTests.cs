@@ -119,6 +119,19 @@ namespace IOLibs.Tests
 		}
 
 		[Fact]
+		public void Clear_ReachesTheLastColumnAndRowOfTheLimits()
+		{
+			var document = new ExcelDocument( 9, 4 );
+			document.SetValue( 1, "A1-E1" );
+			document.SetValue( 2, "F1:A10-B10" );
+			document.ClearCell( "1" );
+			document.ClearCell( "A" );
+
+			using XLWorkbook saved = Saved.Open( document );
+			Assert.Equal( new[] { "F1", "B10" }, saved.Worksheet( 1 ).CellsUsed().Select( cell => cell.Address.ToString() ) );
+		}
+
+		[Fact]
 		public void ColumnsAndRows_GetWidthHidingAndHeight()
 		{
 			var document = new ExcelDocument();
