@@ -151,7 +151,8 @@ namespace IOLibs
 			// Save current sheet name.
 			string activeSheetName = GetActiveSheetName();
 
-			_theWrapper.AddSheetToDocument( sheetName, sheetIndexWhereNewSheetWillBeInsertedAfter );
+			// The wrapper inserts the new sheet at the index it is given.
+			_theWrapper.AddSheetToDocument( sheetName, sheetIndexWhereNewSheetWillBeInsertedAfter + 1 );
 
 			// If we should set new sheet as active, it becomes active by default.
 			if( setSheetAsActive )

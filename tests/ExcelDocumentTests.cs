@@ -41,6 +41,20 @@ namespace IOLibs.Tests
 		}
 
 		[Fact]
+		public void InsertedSheet_GoesInAfterTheGivenIndex()
+		{
+			var document = new ExcelDocument();
+			document.AddSheetToDocument( "B", true );
+			document.AddSheetToDocument( "C", 0, false );
+			Assert.Equal( "B", document.GetActiveSheetName() );
+			document.AddSheetToDocument( "D", 2, true );
+			Assert.Equal( 3, document.GetActiveSheetIndex() );
+
+			using XLWorkbook saved = Saved.Open( document );
+			Assert.Equal( new[] { "Sheet1", "C", "B", "D" }, saved.Worksheets.Select( sheet => sheet.Name ) );
+		}
+
+		[Fact]
 		public void MarginsAndOrientation_ApplyToTheActiveSheet()
 		{
 			var document = new ExcelDocument();
