@@ -122,7 +122,8 @@ namespace IOLibs
 		/// <summary>
 		/// Doubles embedded quotes. A field already wrapped in quotes keeps its outer pair: "x"y"
 		/// becomes "x""y". The result is then quoted if it contains a space, a newline or the
-		/// separator: a,b becomes "a,b".
+		/// separator, unless it is wrapped in quotes at both ends: a,b becomes "a,b" and say "hi"
+		/// becomes "say ""hi""".
 		/// </summary>
 		private string PadWithDoubleQuotas( string fieldInBufferBeforePadding, char separatorCharacter, bool useDoubleQuotaPadding )
 		{
@@ -153,9 +154,10 @@ namespace IOLibs
 
 			char[] specialChars = new[] { ' ', '\n', separatorCharacter };
 			// The field can't be empty here because the empty case returned above, so these
-			// Substring calls have a first and last character.
-			if( ( "\"" != ( fieldInBufferBeforePadding.Substring( 0, 1 ) ) )
-				&& ( "\"" != ( fieldInBufferBeforePadding.Substring( fieldInBufferBeforePadding.Length - 1, 1 ) ) )
+			// Substring calls have a first and last character. Only a quote at both ends counts as
+			// already wrapped.
+			if( ( ( "\"" != ( fieldInBufferBeforePadding.Substring( 0, 1 ) ) )
+				|| ( "\"" != ( fieldInBufferBeforePadding.Substring( fieldInBufferBeforePadding.Length - 1, 1 ) ) ) )
 				&& ( -1 != fieldInBufferBeforePadding.IndexOfAny( specialChars ) ) )
 			{
 				fieldInBufferBeforePadding = "\"" + fieldInBufferBeforePadding + "\"";

@@ -24,6 +24,18 @@ namespace IOLibs.Tests
 		}
 
 		[Fact]
+		public void WriteDataToFile_QuotesAFieldWithAQuoteAtOneEndOnly()
+		{
+			string path = Path.Combine( Saved.NewFolder(), "data.csv" );
+			var csv = new GenericCsvDocument();
+			csv.AddField( "say \"hi\"" );
+			csv.AddField( "\"hi\" you" );
+			csv.WriteDataToFile( path );
+
+			Assert.Equal( "\"say \"\"hi\"\"\",\"\"\"hi\"\" you\",", File.ReadAllText( path ) );
+		}
+
+		[Fact]
 		public void WriteDataToFile_WithoutPaddingWritesFieldsAsTheyAre()
 		{
 			string path = Path.Combine( Saved.NewFolder(), "data.csv" );
