@@ -44,8 +44,9 @@ namespace CSharpTest
 		}
 
 		/// <summary>
-		/// Expands an inclusive range into single coordinates, both ends included. Both ends must
-		/// be of the same kind (cell, row or column), otherwise it throws.
+		/// Expands an inclusive range into single coordinates, both ends included, whichever end is
+		/// written first. Both ends must be of the same kind (cell, row or column), otherwise it
+		/// throws.
 		/// </summary>
 		private static void ParseRange( AllowCells allowCells, AllowRows allowRows, AllowColumns allowColumns, List<Coordinate> list, int rangeIndex, string cellToken )
 		{
@@ -68,9 +69,9 @@ namespace CSharpTest
 						// For example "B2-C3" gives (1,1), (1,2), (2,1), (2,2).
 						CellCoordinate_ZeroBased from = (CellCoordinate_ZeroBased) fromCoordinate;
 						CellCoordinate_ZeroBased to = (CellCoordinate_ZeroBased) toCoordinate;
-						for( uint row = from.Row; row <= to.Row; row++ )
+						for( uint row = Math.Min( from.Row, to.Row ); row <= Math.Max( from.Row, to.Row ); row++ )
 						{
-							for( uint column = from.Column; column <= to.Column; column++ )
+							for( uint column = Math.Min( from.Column, to.Column ); column <= Math.Max( from.Column, to.Column ); column++ )
 							{
 								list.Add( new CellCoordinate_ZeroBased( row, column ) );
 							}
@@ -81,7 +82,7 @@ namespace CSharpTest
 					{
 						RowCoordinate_ZeroBased from = (RowCoordinate_ZeroBased) fromCoordinate;
 						RowCoordinate_ZeroBased to = (RowCoordinate_ZeroBased) toCoordinate;
-						for( uint row = from.Row; row <= to.Row; row++ )
+						for( uint row = Math.Min( from.Row, to.Row ); row <= Math.Max( from.Row, to.Row ); row++ )
 						{
 							list.Add( new RowCoordinate_ZeroBased( row ) );
 						}
@@ -91,7 +92,7 @@ namespace CSharpTest
 					{
 						ColumnCoordinate_ZeroBased from = (ColumnCoordinate_ZeroBased) fromCoordinate;
 						ColumnCoordinate_ZeroBased to = (ColumnCoordinate_ZeroBased) toCoordinate;
-						for( uint column = from.Column; column <= to.Column; column++ )
+						for( uint column = Math.Min( from.Column, to.Column ); column <= Math.Max( from.Column, to.Column ); column++ )
 						{
 							list.Add( new ColumnCoordinate_ZeroBased( column ) );
 						}
@@ -196,7 +197,8 @@ namespace CSharpTest
 
 		/// <summary>
 		/// Reads letters as bijective base 26 and returns a zero-based index: A=0, Z=25, AA=26. For
-		/// "AB": -1 + 2*1 + 1*26 = 27. Lowercase is accepted through ToUpper.
+		/// "AB": -1 + 2*1 + 1*26 = 27. Lowercase is accepted through ToUpperInvariant, and only the
+		/// letters A to Z are.
 		/// </summary>
 		private static uint ParseColumn( string column )
 		{
@@ -206,9 +208,9 @@ namespace CSharpTest
 				ExcelException.Throw( $"( {column} ): Minst en cell, rad eller kolumn måste vara angiven." );
 			}
 
-			column = column.ToUpper();
+			column = column.ToUpperInvariant();
 
-			if( !column.All( char.IsLetter ) )
+			if( !column.All( c => ( c >= 'A' ) && ( c <= 'Z' ) ) )
 			{
 				ExcelException.Throw( $"( {column} ): Endast bokstäver är tillåtna i kolumner." );
 			}
@@ -221,8 +223,9 @@ namespace CSharpTest
 				columnInt += CharToInt( reversedCharacters[i] ) * ( (int)Math.Pow( 26, i ) );
 			}
 
-			// 16383 is the index of "XFD": 24*676 + 6*26 + 4 - 1.
-			if( columnInt > 16383 )
+			// 16383 is the index of "XFD": 24*676 + 6*26 + 4 - 1. Four or more letters are past it,
+			// and from eight on the sum above overflows, so the length is checked too.
+			if( ( column.Length > 3 ) || ( columnInt > 16383 ) )
 			{
 				ExcelException.Throw( $"( {column} ): Kolumnen ligger utanför räckvidden för antal tillåtna kolumner." );
 			}
