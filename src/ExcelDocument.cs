@@ -257,7 +257,7 @@ namespace IOLibs
 		{
 			// The uint parameter rules out negative indices, so only the upper bound needs
 			// checking. Valid values are 0 to count - 1.
-			if( ( sheetIndex ) >= _theWrapper.GetNoOfSheetsInDocument() )
+			if( sheetIndex >= _theWrapper.GetNoOfSheetsInDocument() )
 			{
 				ExcelException.Throw( $"( {sheetIndex} ): Angivet index är större än antalet sheets i dokumentet." );
 			}

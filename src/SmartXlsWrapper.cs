@@ -352,7 +352,7 @@ namespace IOLibs
             }
             catch (Exception ex)
             {
-                ExcelException.Throw(String.Format("( {0}, {1} ): Exception från SmartXLS.\n{2}", row, enableAutoSize.ToString(), ex.Message), ex);
+                ExcelException.Throw(String.Format("( {0}, {1} ): Exception från SmartXLS.\n{2}", row, enableAutoSize, ex.Message), ex);
             }
         }
 

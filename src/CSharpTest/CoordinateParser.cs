@@ -22,7 +22,7 @@ namespace CSharpTest
 			}
 		
 			// Array of cells which can be rangecells or cells.
-			string[] enumerationCells = cells.Split(new[] {':'}); ;
+			string[] enumerationCells = cells.Split(new[] {':'});
 		
 			foreach( string excelCoordinate in enumerationCells )
 			{
