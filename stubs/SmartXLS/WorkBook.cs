@@ -237,49 +237,41 @@ namespace SmartXLS
         /// </summary>
         public double PrintTopMargin
         {
-            get => _activeSheet.PageSetup.Margins.Top;
             set => _activeSheet.PageSetup.Margins.Top = value;
         }
 
         public double PrintBottomMargin
         {
-            get => _activeSheet.PageSetup.Margins.Bottom;
             set => _activeSheet.PageSetup.Margins.Bottom = value;
         }
 
         public double PrintLeftMargin
         {
-            get => _activeSheet.PageSetup.Margins.Left;
             set => _activeSheet.PageSetup.Margins.Left = value;
         }
 
         public double PrintRightMargin
         {
-            get => _activeSheet.PageSetup.Margins.Right;
             set => _activeSheet.PageSetup.Margins.Right = value;
         }
 
         public double PrintHeaderMargin
         {
-            get => _activeSheet.PageSetup.Margins.Header;
             set => _activeSheet.PageSetup.Margins.Header = value;
         }
 
         public double PrintFooterMargin
         {
-            get => _activeSheet.PageSetup.Margins.Footer;
             set => _activeSheet.PageSetup.Margins.Footer = value;
         }
 
         public bool PrintLandscape
         {
-            get => _activeSheet.PageSetup.PageOrientation == XLPageOrientation.Landscape;
             set => _activeSheet.PageSetup.PageOrientation = value ? XLPageOrientation.Landscape : XLPageOrientation.Portrait;
         }
 
         public bool PrintGridLines
         {
-            get => _activeSheet.PageSetup.ShowGridlines;
             set => _activeSheet.PageSetup.ShowGridlines = value;
         }
 
@@ -288,13 +280,11 @@ namespace SmartXLS
         /// </summary>
         public string PrintHeader
         {
-            get => _activeSheet.PageSetup.Header.Center.GetText(XLHFOccurrence.OddPages);
             set => SetCentreText(_activeSheet.PageSetup.Header, value);
         }
 
         public string PrintFooter
         {
-            get => _activeSheet.PageSetup.Footer.Center.GetText(XLHFOccurrence.OddPages);
             set => SetCentreText(_activeSheet.PageSetup.Footer, value);
         }
 
@@ -304,7 +294,6 @@ namespace SmartXLS
         /// </summary>
         public bool PrintAutoPageNumbering
         {
-            get => _activeSheet.PageSetup.FirstPageNumber == null;
             set => _activeSheet.PageSetup.FirstPageNumber = value ? null : 1;
         }
 
@@ -330,13 +319,11 @@ namespace SmartXLS
 
         public int PrintScaleFitHPages
         {
-            get => _activeSheet.PageSetup.PagesWide;
             set => _activeSheet.PageSetup.PagesWide = value;
         }
 
         public int PrintScaleFitVPages
         {
-            get => _activeSheet.PageSetup.PagesTall;
             set => _activeSheet.PageSetup.PagesTall = value;
         }
 
